@@ -1,0 +1,19 @@
+#!/bin/bash
+# Installs from Debian's packages what the build, the tests and the start need (Mono with the CJK
+# encodings, libgdiplus, Xvfb with the openbox window manager that gives windows their activation,
+# Chinese fonts, CUPS with the cups-pdf printer PDF as default), and starts cupsd; does nothing
+# where all is there.
+set -e
+PACKAGES="mono-devel libmono-i18n-cjk4.0-cil libgdiplus xvfb xauth openbox fonts-wqy-microhei cups printer-driver-cups-pdf"
+if ! dpkg -s $PACKAGES >/dev/null 2>&1; then
+    apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $PACKAGES >/dev/null
+fi
+if ! pgrep -x cupsd >/dev/null; then
+    cupsd
+    for i in $(seq 20); do lpstat -r >/dev/null 2>&1 && break; sleep 0.5; done
+fi
+if ! lpstat -d 2>/dev/null | grep -q ': PDF$'; then
+    lpadmin -p PDF -v cups-pdf:/ -E -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
+    lpadmin -d PDF
+fi
