@@ -60,7 +60,7 @@ namespace ZENLEREX.Win.Frm
             base.OnKeyDown(e);
             if (e.KeyCode == Keys.F1)
             {
-                string _HelpFile = Path.Combine(Path.GetDirectoryName(typeof(FrmBaseInput).Assembly.Location), _StylesCode + ".txt");
+                string _HelpFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _StylesCode + ".txt");
                 MessageWindow.Show(File.ReadAllText(_HelpFile), "帮助", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }

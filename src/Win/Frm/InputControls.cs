@@ -24,7 +24,7 @@ namespace ZENLEREX.Win.Frm
         {
             _TextChangedLeave = TextChangedLeave;
             DataSet _Styles = new DataSet();
-            _Styles.ReadXml(Path.Combine(Path.GetDirectoryName(typeof(InputControls).Assembly.Location), "InputControlsStyles.xml"));
+            _Styles.ReadXml(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InputControlsStyles.xml"));
             foreach (DataRow _rowStyle in _Styles.Tables["Input"].Rows)
             {
                 if (_rowStyle["StylesCode"].ToString() != StylesCode)
