@@ -19,12 +19,15 @@ namespace ZENLEREX.Client.PM.Tests
         private Step[] _Steps;
         private int _Next = 0;
         private int _Ticks = 0;
+        private bool _Posted = false;
         private Exception _Error;
         private Timer _Timer = new Timer();
+        private Control _Queue = new Control();
 
         public Ui(params Step[] Steps)
         {
             _Steps = Steps;
+            _Queue.CreateControl();
             _Timer.Interval = 150;
             _Timer.Tick += new EventHandler(Timer_Tick);
             _Timer.Start();
@@ -55,14 +58,26 @@ namespace ZENLEREX.Client.PM.Tests
                 throw new Exception("第" + (_Next + 1) + "步没有执行,最上层窗口:" + Top());
         }
 
+        /// <summary>
+        /// 下一步经消息队列执行:打开模式窗口的一步阻塞时,定时器仍在该窗口的消息循环中继续
+        /// </summary>
         private void Timer_Tick(object sender, EventArgs e)
         {
             if (_Next >= _Steps.Length || _Error != null || ++_Ticks > 200)
             {
                 if (Top() != null)
                     Top().Close();
-                return;
             }
+            else if (!_Posted && Top() != null)
+            {
+                _Posted = true;
+                _Queue.BeginInvoke(new MethodInvoker(RunStep));
+            }
+        }
+
+        private void RunStep()
+        {
+            _Posted = false;
             int k = _Next++;
             try
             {

@@ -1,0 +1,69 @@
+namespace ZENLEREX.Client.PM.Tests
+{
+    using System.Windows.Forms;
+    using Xunit;
+    using ZENLEREX.Win.UserControl;
+
+    public class QueryTests
+    {
+        /// <summary>
+        /// 在查询对话框中录入班组名称、选作业类型并确定
+        /// </summary>
+        public static Step Query(string DeptName, int AssiSortIndex)
+        {
+            return delegate(Form Top)
+            {
+                if (!(Top is PM_AttendListQC))
+                    return false;
+                Ui.Find(Top, "DeptName").Text = DeptName;
+                ((InputComboBox)Ui.Find(Top, "AssiSortCode")).SelectedIndex = AssiSortIndex;
+                ((PM_AttendListQC)Top).OkButton.PerformClick();
+                return true;
+            };
+        }
+
+        [Fact]
+        public void QueryShowsTheGroupsPeopleWithTheWorkTypesItems()
+        {
+            string _DataFile;
+            PM_AttendList _Window = Ui.Start("001", out _DataFile);
+            new Ui(Query("焊接", 0), delegate(Form Top)
+            {
+                GridInput _Grid = (GridInput)Ui.Find(Top, "gridInputAddRow");
+                Assert.Equal(new string[] { "焊接", "01", "焊接作业" }, new string[] { Ui.Find(Top, "DeptName").Text, Ui.Find(Top, "AssiSortCode").Text, Ui.Find(Top, "AssiSortName").Text });
+                Assert.Equal(4, _Grid.Rows.Count);
+                Assert.Equal("王芳 刘洋 陈静", _Grid[1, "PersonName"] + " " + _Grid[2, "PersonName"] + " " + _Grid[3, "PersonName"]);
+                Assert.Equal("出勤天数 加班小时 夜班次数", _Grid.Columns["Item01"].HeaderText + " " + _Grid.Columns["Item02"].HeaderText + " " + _Grid.Columns["Item03"].HeaderText);
+                Assert.Equal("22", _Grid[1, "Item01"]);
+                return true;
+            }).Run(_Window);
+        }
+
+        [Fact]
+        public void DefaultResetsTheInputsAndOkWithoutWorkTypeIsRefused()
+        {
+            string _DataFile;
+            PM_AttendList _Window = Ui.Start("001", out _DataFile);
+            new Ui(
+                delegate(Form Top)
+                {
+                    if (!(Top is PM_AttendListQC))
+                        return false;
+                    Ui.Find(Top, "DeptName").Text = "焊接";
+                    ((InputComboBox)Ui.Find(Top, "AssiSortCode")).SelectedIndex = 1;
+                    ((PM_AttendListQC)Top).DefaultButton.PerformClick();
+                    Assert.Equal("", Ui.Find(Top, "DeptName").Text);
+                    Assert.Equal("", ((InputComboBox)Ui.Find(Top, "AssiSortCode")).Value);
+                    ((PM_AttendListQC)Top).OkButton.PerformClick();
+                    return true;
+                },
+                delegate(Form Top) { return Ui.Message(Top) == "『作业类型』不能为空！"; },
+                delegate(Form Top)
+                {
+                    Top.Close();
+                    return true;
+                },
+                delegate(Form Top) { return Top is PM_AttendListQC; }).Run(_Window);
+        }
+    }
+}
