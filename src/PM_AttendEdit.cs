@@ -57,15 +57,15 @@ namespace ZENLEREX.Client.PM
         /// </summary>
         private bool SaveOperation()
         {
+            // The shared field validation runs first, so the range check parses only filled-in
+            // numbers; either failure keeps the dialog open.
+            if (!CommonlyInputDataValidity()) return false;
             //录入数据验证
             if (int.Parse(base.FindControl("OrderNOEnd").Text.Trim()) < int.Parse(base.FindControl("OrderNOStart").Text.Trim()))
             {
                 Win.Common.MessageWindow.Show("网格序号应从小到大！", ZENLEREX.Win.Common.StaticVariable.MessageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                 return false;
             }
-            // Range check runs first, then the shared field validation; either failure keeps the
-            // dialog open.
-            if (!CommonlyInputDataValidity()) return false;
             DataSet ds = new DataSet();
             ds = null;
             ds = new AccessDataSet().CreatInDataSet(ServerInsertOperationObjectCode);
