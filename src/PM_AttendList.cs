@@ -400,9 +400,9 @@ namespace ZENLEREX.Client.PM
                     break;
 
                 case "SysHelpButton":
-                    // Help is raised by sending F1, so it goes through the same path as pressing
-                    // the key.
-                    System.Windows.Forms.SendKeys.Send("{F1}");
+                    // Help is raised as F1 on the form, so it goes through the same path as pressing
+                    // the key (SendKeys can't send F1 under Mono on X11: it arrives as P).
+                    this.OnKeyDown(new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.F1));
                     break;
 
                 case "ExitButton":
