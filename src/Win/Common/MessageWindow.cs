@@ -9,7 +9,16 @@ namespace ZENLEREX.Win.Common
     {
         public static DialogResult Show(string Text, string Caption, MessageBoxButtons Buttons, MessageBoxIcon Icon)
         {
-            return MessageBox.Show(Text, Caption, Buttons, Icon);
+            KeyUpFilter _Filter = new KeyUpFilter();
+            Application.AddMessageFilter(_Filter);
+            try
+            {
+                return MessageBox.Show(Text, Caption, Buttons, Icon);
+            }
+            finally
+            {
+                Application.RemoveMessageFilter(_Filter);
+            }
         }
 
         public static DialogResult Show(string Text)
@@ -23,6 +32,20 @@ namespace ZENLEREX.Win.Common
         public static void ShowException(System.Data.DataSet OutDataSet)
         {
             Show(OutDataSet.Tables["Exception"].Rows[0]["Message"].ToString().Trim(), StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        /// <summary>
+        /// 消息框打开之前按下的键,抬起时不能按下消息框的按钮:Mono的按钮在空格键抬起时就单击,
+        /// 由空格键打开的消息会一闪而过。消息框中有键按下之后不再过滤
+        /// </summary>
+        private class KeyUpFilter : IMessageFilter
+        {
+            public bool PreFilterMessage(ref Message m)
+            {
+                if (m.Msg == 0x100)
+                    Application.RemoveMessageFilter(this);
+                return m.Msg == 0x101;
+            }
         }
     }
 }
