@@ -4,7 +4,7 @@
 # Chinese fonts, CUPS with the cups-pdf printer PDF as default), and starts cupsd; does nothing
 # where all is there.
 set -e
-PACKAGES="mono-devel libmono-i18n-cjk4.0-cil libgdiplus xvfb xauth openbox fonts-wqy-microhei cups printer-driver-cups-pdf"
+PACKAGES="mono-devel libmono-i18n-cjk4.0-cil libgdiplus xvfb xauth openbox xdotool fonts-wqy-microhei cups printer-driver-cups-pdf"
 if ! dpkg -s $PACKAGES >/dev/null 2>&1; then
     apt-get update -qq
     DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $PACKAGES >/dev/null

@@ -6,26 +6,6 @@ namespace ZENLEREX.Client.PM.Tests
 
     public class BatchEntryTests
     {
-        private static Step Click(string Tag)
-        {
-            return delegate(Form Top)
-            {
-                Ui.Click((PM_AttendList)Top, Tag);
-                return true;
-            };
-        }
-
-        private static Step Answer(string Message)
-        {
-            return delegate(Form Top)
-            {
-                if (Ui.Message(Top) != Message)
-                    return false;
-                Top.Close();
-                return true;
-            };
-        }
-
         private static Step Save(string Start, string Data)
         {
             return delegate(Form Top)
@@ -42,17 +22,16 @@ namespace ZENLEREX.Client.PM.Tests
         {
             string _DataFile;
             PM_AttendList _Window = Ui.Start("001", out _DataFile);
-            new Ui(QueryTests.Query("", 0), Click("AddButton"), delegate(Form Top)
+            new Ui(Ui.Query("", 0), Ui.Press("AddButton"), delegate(Form Top)
             {
                 Assert.Equal("4 01", Ui.Find(Top, "OrderNOEnd").Text + " " + Ui.Find(Top, "AssiSortCode").Text);
                 MyInputText _ItemData = (MyInputText)Ui.Find(Top, "ItemData");
                 Assert.True(_ItemData.ReadOnly);
                 Ui.Find(Top, "ItemCode").Focus();
-                SendKeys.SendWait("02");
                 return true;
-            }, delegate(Form Top)
+            }, Ui.Keys("0 2"), delegate(Form Top)
             {
-                Ui.Find(Top, "ItemData").Focus();
+                Ui.Find(Top, "OrderNOEnd").Focus();
                 return true;
             }, delegate(Form Top)
             {
@@ -60,15 +39,14 @@ namespace ZENLEREX.Client.PM.Tests
                 Assert.Equal("02 加班小时", Ui.Find(Top, "ItemCode").Text + " " + Ui.Find(Top, "ItemName").Text);
                 Assert.False(_ItemData.ReadOnly);
                 _ItemData.Focus();
-                SendKeys.SendWait("8.567");
                 return true;
-            }, delegate(Form Top)
+            }, Ui.Keys("8 period 5 6 7"), delegate(Form Top)
             {
                 Assert.Equal("8.5", Ui.Find(Top, "ItemData").Text);
                 return true;
             }, Save("2", "8.5"), delegate(Form Top)
             {
-                GridInput _Grid = (GridInput)Ui.Find(Top, "gridInputAddRow");
+                GridInput _Grid = Ui.Grid(Top);
                 Assert.Equal(" 8.5 8.5 8.5", _Grid[1, "Item02"] + " " + _Grid[2, "Item02"] + " " + _Grid[3, "Item02"] + " " + _Grid[4, "Item02"]);
                 return true;
             }).Run(_Window);
@@ -79,10 +57,10 @@ namespace ZENLEREX.Client.PM.Tests
         {
             string _DataFile;
             PM_AttendList _Window = Ui.Start("001", out _DataFile);
-            new Ui(QueryTests.Query("", 0), Click("AddButton"),
-                Save("", "1"), Answer("『起始行』不能为空！"),
-                Save("5", "1"), Answer("网格序号应从小到大！"),
-                Save("1", ""), Answer("『数值』不能为空！"),
+            new Ui(Ui.Query("", 0), Ui.Press("AddButton"),
+                Save("", "1"), Ui.Answer("『起始行』不能为空！"),
+                Save("5", "1"), Ui.Answer("网格序号应从小到大！"),
+                Save("1", ""), Ui.Answer("『数值』不能为空！"),
                 delegate(Form Top) { return Top is PM_AttendEdit; }).Run(_Window);
         }
     }

@@ -6,30 +6,14 @@ namespace ZENLEREX.Client.PM.Tests
 
     public class QueryTests
     {
-        /// <summary>
-        /// 在查询对话框中录入班组名称、选作业类型并确定
-        /// </summary>
-        public static Step Query(string DeptName, int AssiSortIndex)
-        {
-            return delegate(Form Top)
-            {
-                if (!(Top is PM_AttendListQC))
-                    return false;
-                Ui.Find(Top, "DeptName").Text = DeptName;
-                ((InputComboBox)Ui.Find(Top, "AssiSortCode")).SelectedIndex = AssiSortIndex;
-                ((PM_AttendListQC)Top).OkButton.PerformClick();
-                return true;
-            };
-        }
-
         [Fact]
         public void QueryShowsTheGroupsPeopleWithTheWorkTypesItems()
         {
             string _DataFile;
             PM_AttendList _Window = Ui.Start("001", out _DataFile);
-            new Ui(Query("焊接", 0), delegate(Form Top)
+            new Ui(Ui.Query("焊接", 0), delegate(Form Top)
             {
-                GridInput _Grid = (GridInput)Ui.Find(Top, "gridInputAddRow");
+                GridInput _Grid = Ui.Grid(Top);
                 Assert.Equal(new string[] { "焊接", "01", "焊接作业" }, new string[] { Ui.Find(Top, "DeptName").Text, Ui.Find(Top, "AssiSortCode").Text, Ui.Find(Top, "AssiSortName").Text });
                 Assert.Equal(4, _Grid.Rows.Count);
                 Assert.Equal("王芳 刘洋 陈静", _Grid[1, "PersonName"] + " " + _Grid[2, "PersonName"] + " " + _Grid[3, "PersonName"]);

@@ -1,10 +1,12 @@
 namespace ZENLEREX.Client.PM.Tests
 {
     using System;
+    using System.Diagnostics;
     using System.IO;
     using System.Reflection;
     using System.Windows.Forms;
     using ZENLEREX.Win.Common;
+    using ZENLEREX.Win.UserControl;
 
     /// <summary>
     /// 一步操作:对最上层的窗口执行,未到该窗口时返回false,下次再试
@@ -20,6 +22,7 @@ namespace ZENLEREX.Client.PM.Tests
         private int _Next = 0;
         private int _Ticks = 0;
         private bool _Posted = false;
+        private static int _Wait = 0;
         private Exception _Error;
         private Timer _Timer = new Timer();
         private Control _Queue = new Control();
@@ -68,6 +71,8 @@ namespace ZENLEREX.Client.PM.Tests
                 if (Top() != null)
                     Top().Close();
             }
+            else if (_Wait > 0)
+                _Wait--;
             else if (!_Posted && Top() != null)
             {
                 _Posted = true;
@@ -90,9 +95,17 @@ namespace ZENLEREX.Client.PM.Tests
             }
         }
 
+        /// <summary>
+        /// 最上层的窗口:最后打开的可见窗口(Mono的打印状态窗口关闭后仍在OpenForms中)
+        /// </summary>
         private static Form Top()
         {
-            return Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null;
+            for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+            {
+                if (Application.OpenForms[i].Visible)
+                    return Application.OpenForms[i];
+            }
+            return null;
         }
 
         /// <summary>
@@ -107,13 +120,66 @@ namespace ZENLEREX.Client.PM.Tests
         /// <summary>
         /// 点击工具栏按钮
         /// </summary>
-        public static void Click(PM_AttendList Window, string Tag)
+        public static Step Press(string Tag)
         {
-            foreach (ToolBarButton _Button in Window.toolBarBase.Buttons)
+            return delegate(Form Top)
             {
-                if (_Button.Tag != null && _Button.Tag.ToString() == Tag)
-                    typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Window.toolBarBase, new object[] { new ToolBarButtonClickEventArgs(_Button) });
-            }
+                foreach (ToolBarButton _Button in ((PM_AttendList)Top).toolBarBase.Buttons)
+                {
+                    if (_Button.Tag != null && _Button.Tag.ToString() == Tag)
+                        typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(((PM_AttendList)Top).toolBarBase, new object[] { new ToolBarButtonClickEventArgs(_Button) });
+                }
+                return true;
+            };
+        }
+
+        /// <summary>
+        /// 像用户一样按键(xdotool的键名,空格分隔),发给有焦点的窗口
+        /// </summary>
+        public static Step Keys(string Keys)
+        {
+            return delegate(Form Top)
+            {
+                Process.Start("xdotool", "key --delay 50 " + Keys).WaitForExit();
+                // 窗口处理完这些按键之前,不执行下一步
+                _Wait = 3;
+                return true;
+            };
+        }
+
+        /// <summary>
+        /// 等到以Text开头的消息框,关闭它
+        /// </summary>
+        public static Step Answer(string Text)
+        {
+            return delegate(Form Top)
+            {
+                if (Message(Top) == null || !Message(Top).StartsWith(Text))
+                    return false;
+                Top.Close();
+                return true;
+            };
+        }
+
+        /// <summary>
+        /// 在查询对话框中录入班组名称、选作业类型并确定
+        /// </summary>
+        public static Step Query(string DeptName, int AssiSortIndex)
+        {
+            return delegate(Form Top)
+            {
+                if (!(Top is PM_AttendListQC))
+                    return false;
+                Find(Top, "DeptName").Text = DeptName;
+                ((InputComboBox)Find(Top, "AssiSortCode")).SelectedIndex = AssiSortIndex;
+                ((PM_AttendListQC)Top).OkButton.PerformClick();
+                return true;
+            };
+        }
+
+        public static GridInput Grid(Form Top)
+        {
+            return (GridInput)Find(Top, "gridInputAddRow");
         }
 
         public static Control Find(Control Parent, string Name)
