@@ -19,6 +19,8 @@ namespace ZENLEREX.Client.PM.Tests
                 Assert.Equal("王芳 刘洋 陈静", _Grid[1, "PersonName"] + " " + _Grid[2, "PersonName"] + " " + _Grid[3, "PersonName"]);
                 Assert.Equal("出勤天数 加班小时 夜班次数", _Grid.Columns["Item01"].HeaderText + " " + _Grid.Columns["Item02"].HeaderText + " " + _Grid.Columns["Item03"].HeaderText);
                 Assert.Equal("22", _Grid[1, "Item01"]);
+                // 年度等合并列中重复的值只显示一次,人员编码不合并
+                Assert.Equal("2026  0002", ((DataGridView)_Grid)[0, 0].FormattedValue + " " + ((DataGridView)_Grid)[0, 1].FormattedValue + " " + ((DataGridView)_Grid)[4, 1].FormattedValue);
                 return true;
             }).Run(_Window);
         }
