@@ -34,14 +34,7 @@ namespace ZENLEREX.Client.PM.Tests
         {
             string _DataFile;
             PM_AttendList _Window = Ui.Start("001", out _DataFile);
-            new Ui(
-                delegate(Form Top)
-                {
-                    if (!(Top is PM_AttendListQC))
-                        return false;
-                    Top.Close();
-                    return true;
-                },
+            new Ui(Ui.CloseQuery(),
                 Locate(""), Ui.Answer("请先录入搜索需要的姓名声母"),
                 Locate("cj"), Ui.Answer("请点击『查询』"),
                 Ui.Keys("ctrl+f"), Ui.Query("", 0), Locate("cj"), At(3, 6),

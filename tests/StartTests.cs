@@ -13,20 +13,14 @@ namespace ZENLEREX.Client.PM.Tests
         {
             string _DataFile;
             PM_AttendList _Window = Ui.Start("001", out _DataFile);
-            new Ui(
-                delegate(Form Top) { return Top is PM_AttendListQC; },
-                delegate(Form Top)
-                {
-                    // 不按确定关闭查询对话框,窗口不变
-                    Top.Close();
-                    return true;
-                },
+            // 不按确定关闭查询对话框,窗口不变
+            new Ui(Ui.CloseQuery(),
                 delegate(Form Top)
                 {
                     Assert.Same(_Window, Top);
                     foreach (string _Name in new string[] { "DeptName", "AssiSortCode", "AssiSortName", "PersonName" })
                         Assert.True(Ui.Find(Top, _Name).Visible);
-                    GridInput _Grid = (GridInput)Ui.Find(Top, "gridInputAddRow");
+                    GridInput _Grid = Ui.Grid(Top);
                     Assert.Equal(_Grid.Rows.Fixed, _Grid.Rows.Count);
                     return true;
                 }).Run(_Window);

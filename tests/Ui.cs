@@ -177,6 +177,20 @@ namespace ZENLEREX.Client.PM.Tests
             };
         }
 
+        /// <summary>
+        /// 不按确定关闭查询对话框
+        /// </summary>
+        public static Step CloseQuery()
+        {
+            return delegate(Form Top)
+            {
+                if (!(Top is PM_AttendListQC))
+                    return false;
+                Top.Close();
+                return true;
+            };
+        }
+
         public static GridInput Grid(Form Top)
         {
             return (GridInput)Find(Top, "gridInputAddRow");
