@@ -75,11 +75,10 @@ namespace ZENLEREX.Win.Frm
         {
             foreach (Control _Input in _Inputs)
             {
-                string _Default = ((DataRow)_Input.Tag)["Default"].ToString();
                 if (_Input is InputComboBox)
                     ((InputComboBox)_Input).SelectedIndex = -1;
                 else
-                    _Input.Text = _Default;
+                    _Input.Text = ((DataRow)_Input.Tag)["Default"].ToString();
             }
             _Changed.Clear();
         }
