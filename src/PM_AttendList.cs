@@ -547,8 +547,8 @@ namespace ZENLEREX.Client.PM
         #region 快捷键安全认证
         private bool SecurityOperation(object sender, string KeyString)
         {
-            // A blank key always passes, and so does any key other than SaveButton. Only saving is
-            // gated by the PM_Attend_Edit right.
+            // A blank key always passes, and so does any key other than the ones that save the
+            // sheet. Saving, approving and withdrawing are gated by the PM_Attend_Edit right.
             if (KeyString.Trim() == "")
             {
                 return true;
@@ -557,6 +557,8 @@ namespace ZENLEREX.Client.PM
             switch (KeyString)
             {
                 case "SaveButton":
+                case "CheckButton":
+                case "AbondCheckButton":
                     return (ZENLEREX.Win.Common.CommonFunction.Security(_SecurityKeyString));
                 default:
                     break;

@@ -58,7 +58,8 @@ namespace ZENLEREX.Client.PM.Tests
             string _DataFile;
             PM_AttendList _Window = Ui.Start("002", out _DataFile);
             string _Data = File.ReadAllText(_DataFile);
-            new Ui(Ui.Query("", 0), Ui.Press("SaveButton"), Ui.Answer("您没有『PM_Attend_Edit』的操作权限！")).Run(_Window);
+            new Ui(Ui.Query("", 0), Ui.Press("SaveButton"), Ui.Answer("您没有『PM_Attend_Edit』的操作权限！"),
+                Ui.Press("CheckButton"), Ui.Answer("您没有『PM_Attend_Edit』的操作权限！")).Run(_Window);
             Assert.Equal(_Data, File.ReadAllText(_DataFile));
 
             _Window = Ui.Start("001", out _DataFile);
