@@ -449,8 +449,9 @@ namespace ZENLEREX.Client.PM
 		
 		private void SaveOperation()
         {
-            // An empty sheet is not sent, and no message is shown.
-            if (this.gridInputAddRow.Rows.Count == this.gridInputAddRow.Rows.Fixed)
+            // An empty sheet, or one that no query has loaded (the grid's blank rows), is not sent,
+            // and no message is shown.
+            if (this.gridInputAddRow.Rows.Count == this.gridInputAddRow.Rows.Fixed || this.ServerQueryCondition == null)
                 return;
 
             this.gridInputAddRow.Col = -1;
@@ -644,7 +645,7 @@ namespace ZENLEREX.Client.PM
         /// </summary>
         private void SaveOperation(string Msg)
         {
-            if (this.gridInputAddRow.Rows.Count == this.gridInputAddRow.Rows.Fixed)
+            if (this.gridInputAddRow.Rows.Count == this.gridInputAddRow.Rows.Fixed || this.ServerQueryCondition == null)
                 return;
 
             this.gridInputAddRow.Col = -1;
@@ -691,9 +692,9 @@ namespace ZENLEREX.Client.PM
                 return;
             }
             string Seek = ZENLEREX.Win.Common.CommonFunction.FindControl(this, "PersonName").Text.ToString().Trim().ToUpper();
-            // Fixed equal to Count means no query has loaded any data rows, so there is nothing to
-            // search.
-            if (this.gridInputAddRow.Rows.Fixed == this.gridInputAddRow.Rows.Count)
+            // Fixed equal to Count, or no query condition yet (the grid's blank rows), means no query
+            // has loaded any data rows, so there is nothing to search.
+            if (this.gridInputAddRow.Rows.Fixed == this.gridInputAddRow.Rows.Count || this.ServerQueryCondition == null)
             {
                 ZENLEREX.Win.Common.MessageWindow.Show("请点击『查询』,查询出结果后再搜索!", ZENLEREX.Win.Common.StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
