@@ -443,6 +443,7 @@ namespace ZENLEREX.Client.PM
                     //执行查询操作
                     this.QueryOperation();
                 }
+                QC.Dispose();
             }
         }
 		#endregion
@@ -584,6 +585,8 @@ namespace ZENLEREX.Client.PM
             _Attend.AssiSortCode = ZENLEREX.Win.Common.CommonFunction.FindControl(this, "AssiSortCode").Text;
             _Attend.AssiSortName = ZENLEREX.Win.Common.CommonFunction.FindControl(this, "AssiSortName").Text;
             _Attend.ShowDialog();
+            // The result stays readable in BaseSetDataTable once the dialog is released.
+            _Attend.Dispose();
 
             if (_Attend.BaseSetDataTable != null)
             {

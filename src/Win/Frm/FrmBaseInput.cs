@@ -71,6 +71,7 @@ namespace ZENLEREX.Win.Frm
             PageSetupDialog _Dialog = new PageSetupDialog();
             _Dialog.Document = _PrintDocument;
             _Dialog.ShowDialog(this);
+            _Dialog.Dispose();
         }
 
         public void PrintViewOperation(string StylesCode, Control Grid)
@@ -79,6 +80,7 @@ namespace ZENLEREX.Win.Frm
             PrintPreviewDialog _Dialog = new PrintPreviewDialog();
             _Dialog.Document = _PrintDocument;
             _Dialog.ShowDialog(this);
+            _Dialog.Dispose();
         }
 
         public void PrintOperation(string StylesCode, Control Grid)
