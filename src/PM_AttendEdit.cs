@@ -120,7 +120,8 @@ namespace ZENLEREX.Client.PM
             {
                 MyInputText ValueData = (MyInputText)base.FindControl("ItemData");
                 // ItemData is editable only when the selected item has a field name; an empty
-                // value or the literal text "null" both count as no field.
+                // value or the literal text "null" both count as no field, and then a value typed
+                // for an earlier item is cleared, so that it is not written without an item.
                 if (base.FindControl("FieldName").Text.Trim() != "" && base.FindControl("FieldName").Text.Trim() != "null")
                 {
                     ValueData.ReadOnly = false;
@@ -132,6 +133,7 @@ namespace ZENLEREX.Client.PM
                 else
                 {
                     ValueData.ReadOnly = true;
+                    ValueData.Text = "";
                 }
             }
         }

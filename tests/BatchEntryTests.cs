@@ -11,7 +11,8 @@ namespace ZENLEREX.Client.PM.Tests
             return delegate(Form Top)
             {
                 Ui.Find(Top, "OrderNOStart").Text = Start;
-                Ui.Find(Top, "ItemData").Text = Data;
+                if (Data != null)
+                    Ui.Find(Top, "ItemData").Text = Data;
                 ((PM_AttendEdit)Top).SaveButton.PerformClick();
                 return true;
             };
@@ -60,7 +61,13 @@ namespace ZENLEREX.Client.PM.Tests
             new Ui(Ui.Query("", 0), Ui.Press("AddButton"),
                 Save("", "1"), Ui.Answer("『起始行』不能为空！"),
                 Save("5", "1"), Ui.Answer("网格序号应从小到大！"),
-                Save("1", ""), Ui.Answer("『数值』不能为空！"),
+                delegate(Form Top)
+                {
+                    // 数值录入后改成本作业类型没有的项目:数值被清空
+                    Ui.Find(Top, "ItemData").Text = "1";
+                    Ui.Find(Top, "ItemCode").Focus();
+                    return true;
+                }, Ui.Keys("0 9 Tab"), Save("1", null), Ui.Answer("『数值』不能为空！"),
                 delegate(Form Top) { return Top is PM_AttendEdit; }).Run(_Window);
         }
     }
