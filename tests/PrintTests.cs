@@ -39,14 +39,16 @@ namespace ZENLEREX.Client.PM.Tests
             int _Printed = Directory.Exists(_PDF) ? Directory.GetFiles(_PDF).Length : 0;
             string _DataFile;
             PM_AttendList _Window = Ui.Start("001", out _DataFile);
+            Step _Close = delegate(Form Top)
+            {
+                if (Top is PM_AttendList)
+                    return false;
+                Top.Close();
+                return true;
+            };
+            // 预览之后打印,仍打印到打印机
             new Ui(Ui.Query("", 0), Ui.Keys("F1"), Ui.Answer("出勤单帮助"), Ui.Press("SysHelpButton"), Ui.Answer("出勤单帮助"),
-                Ui.Press("PrintSetButton"), delegate(Form Top)
-                {
-                    if (Top is PM_AttendList)
-                        return false;
-                    Top.Close();
-                    return true;
-                }, Ui.Press("PrintButton"), delegate(Form Top)
+                Ui.Press("PrintSetButton"), _Close, Ui.Press("PrintViewButton"), _Close, Ui.Press("PrintButton"), delegate(Form Top)
                 {
                     Ui.Press("ExitButton")(Top);
                     Assert.False(Top.Visible);

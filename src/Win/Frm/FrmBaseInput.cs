@@ -77,6 +77,8 @@ namespace ZENLEREX.Win.Frm
         public void PrintViewOperation(string StylesCode, Control Grid)
         {
             _tabPrint = ((ZENLEREX.Win.UserControl.GridInput)Grid).GridDataSource;
+            // Mono的预览把它的PrintController留在文档上,之后的预览与打印都会进入那次预览
+            _PrintDocument.PrintController = new StandardPrintController();
             PrintPreviewDialog _Dialog = new PrintPreviewDialog();
             _Dialog.Document = _PrintDocument;
             _Dialog.ShowDialog(this);
@@ -87,6 +89,7 @@ namespace ZENLEREX.Win.Frm
         {
             _tabPrint = ((ZENLEREX.Win.UserControl.GridInput)Grid).GridDataSource;
             _PrintDocument.DocumentName = Text;
+            _PrintDocument.PrintController = new StandardPrintController();
             _PrintDocument.Print();
         }
 
