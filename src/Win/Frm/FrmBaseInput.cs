@@ -77,19 +77,18 @@ namespace ZENLEREX.Win.Frm
         public void PrintViewOperation(string StylesCode, Control Grid)
         {
             _tabPrint = ((ZENLEREX.Win.UserControl.GridInput)Grid).GridDataSource;
-            // Mono的预览把它的PrintController留在文档上,之后的预览与打印都会进入那次预览
-            _PrintDocument.PrintController = new StandardPrintController();
             PrintPreviewDialog _Dialog = new PrintPreviewDialog();
             _Dialog.Document = _PrintDocument;
             _Dialog.ShowDialog(this);
             _Dialog.Dispose();
+            // Mono的预览把它的PrintController留在文档上,不换回则之后的预览与打印都会进入那次预览
+            _PrintDocument.PrintController = new StandardPrintController();
         }
 
         public void PrintOperation(string StylesCode, Control Grid)
         {
             _tabPrint = ((ZENLEREX.Win.UserControl.GridInput)Grid).GridDataSource;
             _PrintDocument.DocumentName = Text;
-            _PrintDocument.PrintController = new StandardPrintController();
             _PrintDocument.Print();
         }
 
