@@ -66,9 +66,7 @@ namespace ZENLEREX.Client.PM
                 Win.Common.MessageWindow.Show("网格序号应从小到大！", ZENLEREX.Win.Common.StaticVariable.MessageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                 return false;
             }
-            DataSet ds = new DataSet();
-            ds = null;
-            ds = new AccessDataSet().CreatInDataSet(ServerInsertOperationObjectCode);
+            DataSet ds = new AccessDataSet().CreatInDataSet(ServerInsertOperationObjectCode);
             CommonlyInputGetData(ds);
 
 

@@ -327,7 +327,7 @@ namespace ZENLEREX.Client.PM
            
             _InDataSetconQuery.Tables.Add(_tabQueryCondition);
            
-            DataSet _OutDataSetconQuery = new DataSet();
+            DataSet _OutDataSetconQuery;
 
             //执行接口
             if (ZENLEREX.Win.Common.StaticVariable.sZENLEREXWebService.Execute(_InDataSetconQuery, out _OutDataSetconQuery))
@@ -460,15 +460,14 @@ namespace ZENLEREX.Client.PM
             ZENLEREX.Win.Common.AccessDataSet c = new ZENLEREX.Win.Common.AccessDataSet();
             // Saving uses the insert object code. No update or delete code is set in this form.
             DataSet InDataSet = c.CreatInDataSet(this.ServerInsertOperationObjectCode);
-            DataTable _tabGridDataSource = new DataTable("BaseSetDataTable");
-            _tabGridDataSource = this.gridInputAddRow.GridDataSource;
+            DataTable _tabGridDataSource = this.gridInputAddRow.GridDataSource;
             // The grid's own data table goes into the request as is, with every row of the sheet.
             InDataSet.Tables.Add(_tabGridDataSource);
             //条件也合并上传
             DataTable _tabQueryCondition= this.ServerQueryCondition.Tables["QueryCondition"].Copy();
             InDataSet.Tables.Add(_tabQueryCondition);
  
-            DataSet OutDataSet=new DataSet();
+            DataSet OutDataSet;
             //执行接口
             if (ZENLEREX.Win.Common.StaticVariable.sZENLEREXWebService.Execute(InDataSet, out OutDataSet))
             {
@@ -616,8 +615,8 @@ namespace ZENLEREX.Client.PM
             // one, and then saves the whole sheet.
             for (int i = this.gridInputAddRow.Rows.Fixed; i < this.gridInputAddRow.Rows.Count; i++)
             {
-                this.gridInputAddRow.Rows[i]["Checker"] = ZENLEREX.Win.Common.StaticVariable.OperationUserCode.ToString();
-                this.gridInputAddRow.Rows[i]["CheckerName"] = ZENLEREX.Win.Common.StaticVariable.OperationUserName.ToString();
+                this.gridInputAddRow.Rows[i]["Checker"] = ZENLEREX.Win.Common.StaticVariable.OperationUserCode;
+                this.gridInputAddRow.Rows[i]["CheckerName"] = ZENLEREX.Win.Common.StaticVariable.OperationUserName;
             }
             SaveOperation("审核成功！");
             // The approve and withdraw buttons swap state after the save call returns, so only one
@@ -655,14 +654,13 @@ namespace ZENLEREX.Client.PM
             //生成传入的DataSet
             ZENLEREX.Win.Common.AccessDataSet c = new ZENLEREX.Win.Common.AccessDataSet();
             DataSet InDataSet = c.CreatInDataSet(this.ServerInsertOperationObjectCode);
-            DataTable _tabGridDataSource = new DataTable("BaseSetDataTable");
-            _tabGridDataSource = this.gridInputAddRow.GridDataSource;
+            DataTable _tabGridDataSource = this.gridInputAddRow.GridDataSource;
             InDataSet.Tables.Add(_tabGridDataSource);
             //条件也合并上传
             DataTable _tabQueryCondition = this.ServerQueryCondition.Tables["QueryCondition"].Copy();
             InDataSet.Tables.Add(_tabQueryCondition);
 
-            DataSet OutDataSet = new DataSet();
+            DataSet OutDataSet;
             //执行接口
             if (ZENLEREX.Win.Common.StaticVariable.sZENLEREXWebService.Execute(InDataSet, out OutDataSet))
             {
@@ -694,7 +692,7 @@ namespace ZENLEREX.Client.PM
                 ZENLEREX.Win.Common.MessageWindow.Show("请先录入搜索需要的姓名声母,然后再按『空格』键进行搜索!", ZENLEREX.Win.Common.StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            string Seek = ZENLEREX.Win.Common.CommonFunction.FindControl(this, "PersonName").Text.ToString().Trim().ToUpper();
+            string Seek = ZENLEREX.Win.Common.CommonFunction.FindControl(this, "PersonName").Text.Trim().ToUpper();
             // Fixed equal to Count, or no query condition yet (the grid's blank rows), means no query
             // has loaded any data rows, so there is nothing to search.
             if (this.gridInputAddRow.Rows.Fixed == this.gridInputAddRow.Rows.Count || this.ServerQueryCondition == null)
