@@ -307,8 +307,8 @@ namespace ZENLEREX.Client.PM
         public void QueryOperation()
         {
             //生成传入的DataSet
-            ZENLEREX.Win.Common.AccessDataSet c = new ZENLEREX.Win.Common.AccessDataSet();
-            DataSet _InDataSetconQuery = c.CreatInDataSet(this.ServerQueryOperationObjectCode);
+            ZENLEREX.Win.Common.AccessDataSet _AccessDataSet = new ZENLEREX.Win.Common.AccessDataSet();
+            DataSet _InDataSetconQuery = _AccessDataSet.CreatInDataSet(this.ServerQueryOperationObjectCode);
 
             DataTable _tabQueryCondition= new DataTable("QueryCondition");
             _tabQueryCondition.Columns.Add("Name");
@@ -457,9 +457,9 @@ namespace ZENLEREX.Client.PM
 
             this.gridInputAddRow.Col = -1;
             //生成传入的DataSet
-            ZENLEREX.Win.Common.AccessDataSet c = new ZENLEREX.Win.Common.AccessDataSet();
+            ZENLEREX.Win.Common.AccessDataSet _AccessDataSet = new ZENLEREX.Win.Common.AccessDataSet();
             // Saving uses the insert object code. No update or delete code is set in this form.
-            DataSet InDataSet = c.CreatInDataSet(this.ServerInsertOperationObjectCode);
+            DataSet InDataSet = _AccessDataSet.CreatInDataSet(this.ServerInsertOperationObjectCode);
             DataTable _tabGridDataSource = this.gridInputAddRow.GridDataSource;
             // The grid's own data table goes into the request as is, with every row of the sheet.
             InDataSet.Tables.Add(_tabGridDataSource);
@@ -489,15 +489,15 @@ namespace ZENLEREX.Client.PM
 
         private void PrintViewButtonOperation()
         {
-            System.Windows.Forms.Control _D_Control = ZENLEREX.Win.Common.CommonFunction.FindControl(this, "gridInputAddRow");
-            base.PrintViewOperation(this.InputControlsStylesCode, _D_Control);
+            System.Windows.Forms.Control _GridControl = ZENLEREX.Win.Common.CommonFunction.FindControl(this, "gridInputAddRow");
+            base.PrintViewOperation(this.InputControlsStylesCode, _GridControl);
          
         }
 
         private void PrintButtonOperation()
         {
-            System.Windows.Forms.Control _D_Control = ZENLEREX.Win.Common.CommonFunction.FindControl(this, "gridInputAddRow");
-            base.PrintOperation(this.InputControlsStylesCode, _D_Control);
+            System.Windows.Forms.Control _GridControl = ZENLEREX.Win.Common.CommonFunction.FindControl(this, "gridInputAddRow");
+            base.PrintOperation(this.InputControlsStylesCode, _GridControl);
         }
         #endregion
 
@@ -652,8 +652,8 @@ namespace ZENLEREX.Client.PM
 
             this.gridInputAddRow.Col = -1;
             //生成传入的DataSet
-            ZENLEREX.Win.Common.AccessDataSet c = new ZENLEREX.Win.Common.AccessDataSet();
-            DataSet InDataSet = c.CreatInDataSet(this.ServerInsertOperationObjectCode);
+            ZENLEREX.Win.Common.AccessDataSet _AccessDataSet = new ZENLEREX.Win.Common.AccessDataSet();
+            DataSet InDataSet = _AccessDataSet.CreatInDataSet(this.ServerInsertOperationObjectCode);
             DataTable _tabGridDataSource = this.gridInputAddRow.GridDataSource;
             InDataSet.Tables.Add(_tabGridDataSource);
             //条件也合并上传

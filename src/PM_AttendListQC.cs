@@ -124,13 +124,13 @@ namespace ZENLEREX.Client.PM
                 // The Value of the combo box is the type code, while its Text is the displayed
                 // entry.
                 string SortCode = ((InputComboBox)this.FindControl("AssiSortCode")).Value.Trim();
-                string SortValue = this.FindControl("AssiSortCode").Text.Trim();
+                string SortText = this.FindControl("AssiSortCode").Text.Trim();
                 DeptName = this.FindControl("DeptName").Text.Trim();
                 AssiSortCode = SortCode;
                 // Every occurrence of the code is removed from the displayed text, e.g. "01
                 // Welding" with code "01" gives "Welding". An empty code makes String.Replace
                 // throw ArgumentException.
-                AssiSortName = SortValue.Replace(SortCode ,"").Trim();  
+                AssiSortName = SortText.Replace(SortCode ,"").Trim();  
                 this.Close();
             }
         }
